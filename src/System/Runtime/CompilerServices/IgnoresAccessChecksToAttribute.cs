@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: System.Runtime.CompilerServices.IgnoresAccessChecksTo("assembly_valheim")]
+
 namespace System.Runtime.CompilerServices
 {
     /// <summary>
