@@ -28,10 +28,10 @@ namespace AutoRepair
             // game renames it or changes its parameters, the lookup returns null and the plugin
             // disables itself.
             var method = AccessTools.Method(typeof(CraftingStation), "Interact", new[] { typeof(Humanoid), typeof(bool), typeof(bool) });
-            var patch = method == null ? null : Harmony.GetPatchInfo(method);
+            var patches = method == null ? null : Harmony.GetPatchInfo(method);
             // Counts only postfixes owned by this plugin's GUID and declared by
             // CraftingStationRepairPatch, so other mods patching Interact do not count as success.
-            var registered = patch != null && patch.Postfixes.Any(
+            var registered = patches != null && patches.Postfixes.Any(
                 patch => patch.owner == PluginGuid &&
                     patch.PatchMethod.DeclaringType == typeof(CraftingStationRepairPatch));
             if (!registered)
